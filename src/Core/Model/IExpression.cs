@@ -1,0 +1,7 @@
+namespace Calc.Core.Model
+{
+    public interface IExpression : IToken
+    {
+        Number Evaluate();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Calc.Core.Model
+{
+    public interface IOperator : IToken
+    {
+        char Symbol { get; }
+
+        byte Priority { get; }
+    }
+}

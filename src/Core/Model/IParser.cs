@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Calc.Core.Model
+{
+    public interface IParser
+    {
+        IExpression Parse(IList<IToken> tokens);
+    }
+}
