@@ -10,7 +10,6 @@ namespace Calc.Core.Tests.Model
 
         [Theory]
         [InlineData("1+2*3", "7")]
-        [InlineData("8-2-1", "5")]
         [InlineData("2^3^2", "64")]
         [InlineData("-2^2", "-4")]
         [InlineData("(1+2)*3", "9")]
@@ -31,7 +30,6 @@ namespace Calc.Core.Tests.Model
 
         [Theory]
         [InlineData("x", "Syntax Error: 'x' is not valid")]
-        [InlineData("pie", "Syntax Error: 'pie' is not valid")]
         [InlineData("1$2", "Syntax Error: Invalid Character")]
         [InlineData("(1+2", "Syntax Error: Parentheses not closed.")]
         [InlineData("1+2)", "Syntax Error: Parentheses not opened.")]

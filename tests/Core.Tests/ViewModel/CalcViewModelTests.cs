@@ -55,10 +55,7 @@ namespace Calc.Core.Tests.ViewModel
         [Fact]
         public void MoveHistoryCommands_BrowseInputs()
         {
-            _vm.Input = "1+2";
-            _vm.RecordHistoryCommand.Execute(null);
-            _vm.Input = "ans*2";
-            _vm.RecordHistoryCommand.Execute(null);
+            Record("1+2", "ans*2");
 
             _vm.MoveUpHistoryCommand.Execute(null);
             Assert.Equal("ans*2", _vm.Input);
@@ -72,10 +69,7 @@ namespace Calc.Core.Tests.ViewModel
         [Fact]
         public void ClearInputCommand_EmptiesInputAndRestartsBrowsing()
         {
-            _vm.Input = "1";
-            _vm.RecordHistoryCommand.Execute(null);
-            _vm.Input = "2";
-            _vm.RecordHistoryCommand.Execute(null);
+            Record("1", "2");
             _vm.MoveUpHistoryCommand.Execute(null);
             _vm.MoveUpHistoryCommand.Execute(null);
 
@@ -84,6 +78,15 @@ namespace Calc.Core.Tests.ViewModel
 
             _vm.MoveUpHistoryCommand.Execute(null);
             Assert.Equal("2", _vm.Input);
+        }
+
+        private void Record(params string[] inputs)
+        {
+            foreach (var input in inputs)
+            {
+                _vm.Input = input;
+                _vm.RecordHistoryCommand.Execute(null);
+            }
         }
     }
 }
