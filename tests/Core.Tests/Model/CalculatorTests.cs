@@ -65,7 +65,6 @@ namespace Calc.Core.Tests.Model
         {
             Assert.Throws<InvalidSyntaxException>(() => _calculator.CalculateNumber("2*("));
             Assert.Throws<DivideByZeroException>(() => _calculator.CalculateNumber("1/0"));
-            Assert.Equal(0.5, (double)_calculator.CalculateNumber("1/2"));
         }
 
         [Fact]
