@@ -42,7 +42,7 @@ namespace Calc.Core.Model
                 Parse(0, _tokens.Count);
                 // Returns null when the list is empty or when reducing does not leave an
                 // expression in the first slot.
-                return _tokens[0] as IExpression;
+                return _tokens.Count > 0 ? _tokens[0] as IExpression : null;
             }
 
             private void Parse(int start, int length)
@@ -74,6 +74,8 @@ namespace Calc.Core.Model
                     // back to zero is the matching ")".
                     if ((_tokens[z] is PopToken) && (--nestCount == 0))
                     {
+                        if (z == start + 1)
+                            throw new InvalidSyntaxException();
                         Parse(start + 1, z - start - 1);
                         // This assumes the inner range collapsed to one token; otherwise the wrong
                         // tokens are dropped.
@@ -104,6 +106,15 @@ namespace Calc.Core.Model
                             continue;
 
                         var rightValue = _tokens[i + 1] as IExpression;
+                        // A unary operator right after another operator first takes the operand
+                        // that follows it, so "2*-3" multiplies by -3.
+                        var rightOperator = _tokens[i + 1] as Operator;
+                        if (rightOperator != null && rightOperator.IsUnary && i + 2 < start + length)
+                        {
+                            rightValue = rightOperator.CreateExpression(default(Number), _tokens[i + 2] as IExpression);
+                            Replace(i + 1, 2, rightValue);
+                            length--;
+                        }
                         // An operator with an operand on its left is always binary, so "2-3"
                         // subtracts rather than negating.
                         if (i - start > 0)
