@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Calc.Core.Model
 {
@@ -16,8 +17,8 @@ namespace Calc.Core.Model
         /// </summary>
         public Number(string value)
         {
-            double.TryParse(value, out _d);
-            decimal.TryParse(value, out _m);
+            double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _d);
+            decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out _m);
         }
 
         private Number(double value)
@@ -26,7 +27,7 @@ namespace Calc.Core.Model
             // Converting through an exact decimal string keeps the double's digits;
             // Convert.ToDecimal can throw when the value is outside decimal's range.
             var st = DoubleConverter.ToExactString(value);
-            _m = Convert.ToDecimal(st);
+            _m = Convert.ToDecimal(st, CultureInfo.InvariantCulture);
         }
 
         private Number(decimal value)
@@ -104,7 +105,7 @@ namespace Calc.Core.Model
             // Values at or above 1e16 show as "∞". Negative values are never shown that way.
             var result = _m >= 10000000000000000M 
                 ? "∞" 
-                : _m.ToString("F12");
+                : _m.ToString("F12", CultureInfo.InvariantCulture);
 
             // Removes trailing zeros after the point and the point itself when nothing follows:
             // "2.500000000000" becomes "2.5" and "3.000000000000" becomes "3".
