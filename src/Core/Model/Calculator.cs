@@ -33,6 +33,7 @@ namespace Calc.Core.Model
         /// </summary>
         public void CalculateAndRecord(string input)
         {
+            _history.ResetTraversal();
             if (string.IsNullOrEmpty(input))
                 input = _history.GetPreviousHistory();
 
