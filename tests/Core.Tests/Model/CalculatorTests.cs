@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Calc.Core.Model;
 using Xunit;
 
@@ -14,6 +15,7 @@ namespace Calc.Core.Tests.Model
         [InlineData("-2^2", "-4")]
         [InlineData("(1+2)*3", "9")]
         [InlineData("2*(-(3-1))", "-4")]
+        [InlineData("2*-3^2+1", "-17")]
         [InlineData(" 1 +\t2 ", "3")]
         [InlineData("pi", "3.14159265359")]
         [InlineData("π", "3.14159265359")]
@@ -34,6 +36,7 @@ namespace Calc.Core.Tests.Model
         [InlineData("(1+2", "Syntax Error: Parentheses not closed.")]
         [InlineData("1+2)", "Syntax Error: Parentheses not opened.")]
         [InlineData("*", "Syntax Error")]
+        [InlineData(" ", "Syntax Error")]
         public void Calculate_ReportsSyntaxErrors(string input, string expected)
         {
             Assert.Equal(expected, _calculator.Calculate(input));
@@ -46,6 +49,21 @@ namespace Calc.Core.Tests.Model
         public void Calculate_ReportsEvaluationErrors(string input)
         {
             Assert.StartsWith("Error: ", _calculator.Calculate(input));
+        }
+
+        [Fact]
+        public void Calculate_KeepsThePointUnderACommaCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("2.25", _calculator.Calculate("1.5^2"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
