@@ -88,7 +88,7 @@ namespace Calc.Desktop.View
       // still gets typed after "ans".
       if (InputBox.Text.Length == InputBox.SelectionLength)
       {
-        var ans = new List<Key>
+        var operatorKeys = new List<Key>
         {
           Key.Add, Key.Subtract, Key.Multiply, Key.Divide
         };
@@ -99,19 +99,19 @@ namespace Calc.Desktop.View
         // it.
         if (isShiftKeyDown)
         {
-          ans.Add(Key.D6); // shift + 6
-          ans.Add(Key.D8);  // shift + 8
-          ans.Add(Key.OemPlus);
+          operatorKeys.Add(Key.D6); // shift + 6
+          operatorKeys.Add(Key.D8);  // shift + 8
+          operatorKeys.Add(Key.OemPlus);
         }
         else
         {
-          ans.Add(Key.OemMinus);
-          ans.Add(Key.Oem2);
+          operatorKeys.Add(Key.OemMinus);
+          operatorKeys.Add(Key.Oem2);
         }
 
-        if (ans.Contains(e.Key))
+        if (operatorKeys.Contains(e.Key))
         {
-          InputBox.Text = "ans";
+          InputBox.Text = Constants.AccumulatorName;
           MoveToEnd();
         }
       }
@@ -147,7 +147,7 @@ namespace Calc.Desktop.View
       InputBox.Focus();
     }
 
-    private void HistoryBoxTextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
+    private void HistoryBoxTextChanged(object sender, TextChangedEventArgs e)
     {
       HistoryBox.ScrollToHome();
     }
