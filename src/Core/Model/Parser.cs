@@ -7,10 +7,7 @@ namespace Calc.Core.Model
     {
         public IExpression Parse(IList<IToken> tokens)
         {
-            var po = new ParserObject(tokens);
-            var expression = po.Parse();
-
-            return expression;
+            return new ParserObject(tokens).Parse();
         }
 
         /// <summary>
