@@ -23,14 +23,14 @@ namespace Calc.Core.Model
             Add(new Operator('-', 2, (a, b) => a.Evaluate() - b.Evaluate(), true)); // unary
         }
 
-        private void Add(IOperator operation)
+        private void Add(IOperator @operator)
         {
-            _operators.Add(operation.Symbol, operation);
+            _operators.Add(@operator.Symbol, @operator);
             
             // The property is static, so every repository shares it, and the parser reads it to
             // bound its priority passes.
-            if (operation.Priority > HighestPriority)
-                HighestPriority = operation.Priority;
+            if (@operator.Priority > HighestPriority)
+                HighestPriority = @operator.Priority;
         }
 
         public static byte HighestPriority { get; private set; }
